@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class NPC_Behavior : MonoBehaviour
+{
+	public AudioClip Hit_Sound;
+	
+	private Scene_Data Data;
+
+	[HideInInspector]
+	public float Max_Health;
+	
+	public float Hit_Points = 100;
+
+	// Use this for initialization
+	void Start ()
+	{
+		Max_Health = Hit_Points;
+		Data = GameObject.Find("Scene Controller").GetComponent<Scene_Data>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+
+	/// <summary>
+	/// Plays the hit sound for any collision with layer 10, the layer Projectile gives its bolts;
+	/// health is lowered in Projectile_Behavior.
+	/// </summary>
+	void OnCollisionEnter2D(Collision2D hit)
+	{
+		GameObject collModule = hit.gameObject;
+
+		if(collModule.layer==10)
+		{
+			gameObject.GetComponent<AudioSource>().PlayOneShot(Hit_Sound,Data.Effect_Volume);
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class Projectile_Behavior : MonoBehaviour
+{
+	public float Damage;
+	public AudioClip Hit_Sound;
+	public float Bounces;
+	public bool User_Fired;
+
+	private Scene_Data Data;
+
+	// Use this for initialization
+	void Start ()
+	{
+		Data = GameObject.Find("Scene Controller").GetComponent<Scene_Data>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	void OnCollisionEnter2D(Collision2D hit)
+	{
+		GameObject collModule = hit.gameObject;
+		
+		//If an enemy gets hit by the user's shot, it takes damage and the projectile is destroyed
+		//If a wall is hit while bounces remain, the projectile bounces
+		//Otherwise, the projectile hides, plays its hit sound, and self-destructs
+
+		if(collModule.layer == 11 && User_Fired)
+		{
+			NPC_Behavior Enemy = collModule.GetComponent<NPC_Behavior>();
+			Enemy.Hit_Points -= Damage;
+
+			new Floating_Text("-"+Damage,Color.red, collModule);
+
+			Destroy (gameObject);
+		}
+		else if(((collModule.layer == 15 ||collModule.layer == 16) && Bounces>0))
+		{
+			Bounces--;
+		}
+		else
+		{
+			CircleCollider2D Body = gameObject.GetComponent<CircleCollider2D>();
+			SpriteRenderer Rend = gameObject.GetComponent<SpriteRenderer>();
+			AudioSource Audio = gameObject.GetComponent<AudioSource>();
+
+			Body.enabled = false;
+			Rend.enabled = false;
+
+			Audio.PlayOneShot(Hit_Sound,Data.Effect_Volume);
+			Destroy(gameObject,Hit_Sound.length);
+		}
+
+		//Cause damage to players if the projectile wasn't fired by the user
+		if(collModule.layer == 9 && !User_Fired)
+		{
+			User_Data Player = collModule.gameObject.GetComponent<User_Data>();
+			
+			Player.damagePlayer(Damage);
+
+			new Floating_Text("-"+Damage,Color.red, collModule);
+
+			Destroy (gameObject);
+		}
+	}
+}
