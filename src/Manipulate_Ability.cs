@@ -64,8 +64,7 @@ public class Manipulate_Ability : MonoBehaviour
 				Focus.GetComponent<SpriteRenderer>().color = Color.yellow;
 				Camera.main.gameObject.GetComponent<Camera_Follow>().User_Sprite = Focus;
 
-				// Blocks a second takeover until Manipulating is cleared; focusPlayer leaves it
-				// set.
+				// Blocks a second takeover until focusPlayer clears Manipulating.
 				Manipulating = true;
 			}
 		}
@@ -81,6 +80,9 @@ public class Manipulate_Ability : MonoBehaviour
 		// Camera goes back to the player before Focus is dropped.
 		Camera.main.gameObject.GetComponent<Camera_Follow>().User_Sprite = gameObject;
 
+		Manipulating = false;
+		Destroy(Focus.GetComponent<Manipulate_Fire>());
+		Destroy(Focus.GetComponent<User_Movement>());
 		Focus = null;
 	}
 }

@@ -21,6 +21,12 @@ public class NPC_Behavior : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		//An enemy out of hit points is taken off the enemy count and destroyed
+		if(Hit_Points <= 0)
+		{
+			GameObject.FindObjectOfType<Win_Or_Lose>().Enemy_Count--;
+			Destroy(gameObject);
+		}
 	}
 
 	/// <summary>

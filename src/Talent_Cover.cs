@@ -113,7 +113,7 @@ public class Talent_Cover : MonoBehaviour
 
 	public void activateOverlord()
 	{
-
+		Player_Data.gameObject.GetComponent<Manipulate_Ability>().enabled = true;
 	}
 
 	//This is to make sure that if you open one panel, the other ones are closed.

@@ -15,7 +15,7 @@ public class Win_Or_Lose : MonoBehaviour {
 
 		Player_Data = User_Sprite.GetComponent<User_Data> ();
 
-		// Counts only enemies that exist at start; nothing here lowers it, so another script must.
+		// Counts only enemies that exist at start; NPC_Behavior lowers it as each one dies.
 		Enemy_Count = GameObject.Find ("Enemies").GetComponentsInChildren<NPC_Behavior> ().Length;
 
 	}
