@@ -59,6 +59,7 @@ public class Manipulate_Ability : MonoBehaviour
 				// Offset_Angle 90 is handed to the added User_Movement for the target's sprite.
 				Test_Move.Offset_Angle = 90;
 				Focus.GetComponent<Rigidbody2D>().isKinematic = false;
+				Focus.GetComponent<NPC_Movement>().enabled = false;
 
 				//Notate and refocus camera
 				Focus.GetComponent<SpriteRenderer>().color = Color.yellow;
@@ -83,6 +84,7 @@ public class Manipulate_Ability : MonoBehaviour
 		Manipulating = false;
 		Destroy(Focus.GetComponent<Manipulate_Fire>());
 		Destroy(Focus.GetComponent<User_Movement>());
+		Focus.GetComponent<NPC_Movement>().enabled = true;
 		Focus = null;
 	}
 }

@@ -54,11 +54,7 @@ namespace UnityEngine
 				}
 			}
 			foreach (MonoBehaviour b in live()) tick(b, "LateUpdate");
-			foreach ((Object o, float due) in Doomed.Where(d => d.Item2 <= Time.time).ToList())
-			{
-				Doomed.Remove((o, due));
-				destroy(o);
-			}
+			destroyDue();
 			Input.Before = new HashSet<KeyCode>(Input.Held);
 		}
 
@@ -93,6 +89,15 @@ namespace UnityEngine
 			}
 		}
 
+		internal static void destroyDue ()
+		{
+			foreach ((Object o, float due) in Doomed.Where(d => d.Item2 <= Time.time).ToList())
+			{
+				Doomed.Remove((o, due));
+				destroy(o);
+			}
+		}
+
 		internal static void destroy (Object o)
 		{
 			if (o is Component c)
@@ -116,13 +121,14 @@ namespace UnityEngine
 	{
 		public static int loadedLevel;
 
-		/// Destroys what DontDestroyOnLoad didn't keep, has the host build the level, then sends OnLevelWasLoaded.
+		/// Destroys what DontDestroyOnLoad didn't keep, has the host build the level, sends OnLevelWasLoaded, then destroys what that doomed.
 		public static void LoadLevel (int level)
 		{
 			foreach (GameObject g in Engine.Objects.Where(g => g.transform.parent == null && !g.Kept).ToList()) Engine.destroy(g);
 			loadedLevel = level;
 			Engine.Level_Builder?.Invoke(level);
 			foreach (MonoBehaviour b in Engine.live()) Engine.send(b, "OnLevelWasLoaded", level);
+			Engine.destroyDue();
 		}
 	}
 

@@ -52,12 +52,15 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(t);
 			c.gameObject = this;
+			c.name = name;
 			Components.Add(c);
 			if (c is MonoBehaviour b && activeInHierarchy) Engine.awake(b);
 			return c;
 		}
 
 		public T GetComponent<T> () { return Components.OfType<T>().FirstOrDefault(); }
+
+		public T[] GetComponents<T> () { return Components.OfType<T>().ToArray(); }
 
 		public T GetComponentInChildren<T> () { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
