@@ -35,7 +35,7 @@ public static class Player_Input
 				Input.mousePosition = new Vector3(number(Words[1]), number(Words[2]), 0);
 				return "";
 			case "wait":
-				frames((int)Math.Round(number(Words[1]) / Time.fixedDeltaTime));
+				frames((int)Math.Round(number(Words[1]) / Time.deltaTime));
 				return "";
 			case "click":
 				return click(find(Words[1]), Words[2], Words.Skip(3).ToList());

@@ -53,9 +53,9 @@ public class Manipulate_Fire : MonoBehaviour
 			Source.PlayOneShot(Fire_Clip,Data.Effect_Volume);
 			Fire_Time = Rate_Of_Fire;
 
-			// Each tick removes one from Fire_Time; with 5 ticks and 0.1 s spacing the next shot
-			// comes after about 0.5 s, scaled by Rate_Multiplier.
-			InvokeRepeating("decreaseFireTime",0,Repeat_Time * Rate_Multiplier);
+			// Each tick removes one from Fire_Time; with 5 ticks and 0.1 s spacing, the first one
+			// tick after the shot, the next shot comes after 0.5 s, scaled by Rate_Multiplier.
+			InvokeRepeating("decreaseFireTime",Repeat_Time * Rate_Multiplier,Repeat_Time * Rate_Multiplier);
 		}
 	}
 

@@ -61,6 +61,8 @@ public class NPC_Movement : MonoBehaviour
 			{
                 NPC_Sprite.GetComponent<Rigidbody2D>().mass = 1;
 			}
+			// Outside the circle, a step is allowed when it brings the NPC closer to its start.
+			float Allowed = Mathf.Max(DistanceAllowedFromStartPosition, Vector2.Distance(StartPosition, NPC_Sprite.transform.position));
 
 			//Reset time
 			if(MoveTime > 10 * MovementInterval)
@@ -79,13 +81,13 @@ public class NPC_Movement : MonoBehaviour
 			}
 			MoveTime++;
 
-			//The NPC will not change velocity if they do not meet the distance criteria, which is defined as n<DistanceAllowedFromStart
+			//The NPC will not change velocity if they do not meet the distance criteria, which is defined as n<Allowed
 			//The NPC will not change y value if moving left, or x value if moving up. This is to prevent unintended diagonal movement.
 			if(Mover ==1)
 			{
-				// Moves only if a step of 0.2 would still land inside the circle; otherwise the
-				// old velocity is kept.
-				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x-.2f,NPC_Sprite.transform.position.y)))<DistanceAllowedFromStartPosition)
+				// Moves only if a step of 0.2 would land inside the circle, or closer to the start
+				// when outside it; otherwise the old velocity is kept.
+				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x-.2f,NPC_Sprite.transform.position.y)))<Allowed)
 				{
 					MoveLeft.y = Body.velocity.y;
 					Body.velocity = MoveLeft;
@@ -93,7 +95,7 @@ public class NPC_Movement : MonoBehaviour
 			}
 			if(Mover ==3)
 			{
-				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x+.2f,NPC_Sprite.transform.position.y)))<DistanceAllowedFromStartPosition)
+				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x+.2f,NPC_Sprite.transform.position.y)))<Allowed)
 				{
 					MoveRight.y = Body.velocity.y;
 					Body.velocity = MoveRight;
@@ -101,7 +103,7 @@ public class NPC_Movement : MonoBehaviour
 			}
 			if(Mover ==2)
 			{
-				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x,NPC_Sprite.transform.position.y+.2f)))<DistanceAllowedFromStartPosition)
+				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x,NPC_Sprite.transform.position.y+.2f)))<Allowed)
 				{
 					MoveUp.x = Body.velocity.x;
 					Body.velocity = MoveUp;
@@ -109,7 +111,7 @@ public class NPC_Movement : MonoBehaviour
 			}
 			if(Mover ==0)
 			{
-				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x,NPC_Sprite.transform.position.y-.2f)))<DistanceAllowedFromStartPosition)
+				if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x,NPC_Sprite.transform.position.y-.2f)))<Allowed)
 				{
 					MoveDown.x = Body.velocity.x;
 					Body.velocity = MoveDown;

@@ -39,8 +39,8 @@ public class Phase_Ability : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		//Press the 'V' key to phase through walls. Can only use if not recharging.
-		if(Input.GetKeyUp(KeyCode.V) && !IsInvoking("decreaseRecharge") && Player_Data.Current_Energy >= Energy_Cost)
+		//Press the 'V' key to phase through walls. Can only use if not phased or recharging.
+		if(Input.GetKeyUp(KeyCode.V) && !Phased && !IsInvoking("decreaseRecharge") && Player_Data.Current_Energy >= Energy_Cost)
 		{
 			Player_Data.Current_Energy -= Energy_Cost;
 

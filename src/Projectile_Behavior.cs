@@ -64,7 +64,8 @@ public class Projectile_Behavior : MonoBehaviour
 
 			new Floating_Text("-"+Damage,Color.red, collModule);
 
-			Destroy (gameObject);
+			// Not at once: the hit sound started above plays to its end first.
+			Destroy (gameObject,Hit_Sound.length);
 		}
 	}
 }

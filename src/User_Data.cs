@@ -157,10 +157,10 @@ public class User_Data : MonoBehaviour {
 		if((Soldier_Three_Level < Soldier_Three_Cost.Length - 1) && Currency >= Soldier_Three_Cost[Soldier_Three_Level + 1]) {
 			Soldier_Three_Level++;
 			Currency-=Soldier_Three_Cost[Soldier_Three_Level];
-			// The new maximum comes from the fixed base. Current armor gains the whole bonus over
-			// the base, so at level 1 (125 max) 25 is added.
+			// The new maximum comes from the fixed base. Current armor gains the rise over the
+			// last level's maximum, so at level 1 (125 max) 25 is added.
 			Max_Armor = (Base_Armor_Max * Soldier_Three_Multiplier[Soldier_Three_Level]);
-			Current_Armor += (Max_Armor - Base_Armor_Max);
+			Current_Armor += (Max_Armor - Base_Armor_Max * Soldier_Three_Multiplier[Soldier_Three_Level - 1]);
 			Text_Pane.transform.FindChild("Count Background").GetComponentInChildren<Text>().text = Soldier_Three_Level.ToString() + "/" + (Soldier_Three_Cost.Length - 1).ToString();
 			if (Soldier_Three_Level < Soldier_Three_Cost.Length - 1) {
 				Text_Pane.transform.FindChild("Cost Background").GetComponentInChildren<Text>().text = "Cost: " + Soldier_Three_Cost[(Soldier_Three_Level + 1)].ToString();

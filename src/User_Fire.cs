@@ -82,9 +82,9 @@ public class User_Fire : MonoBehaviour
 				new Projectile(User_Sprite, this.Projectile, -User_Sprite.transform.up * Speed, Damage * Damage_Multiplier, Hit_Clip, Bounces, true);
 				Source.PlayOneShot(Fire_Clip, Data.Effect_Volume);
 				// The cooldown is reset and the countdown started only on a shot, so the tick
-				// invoke runs only while a cooldown is pending.
+				// invoke runs only while a cooldown is pending. The first tick comes one tick later.
 				Fire_Time = Rate_Of_Fire;
-				InvokeRepeating("decreaseFireTime", 0.0f, Repeat_Time * Rate_Multiplier);
+				InvokeRepeating("decreaseFireTime", Repeat_Time * Rate_Multiplier, Repeat_Time * Rate_Multiplier);
 			}
 		}
 	}

@@ -15,6 +15,7 @@ public class User_Movement : MonoBehaviour {
 	public GameObject User_Sprite;
 	public float Offset_Angle;
 	[HideInInspector] public Rigidbody2D Body;
+	private bool Use_Pressed;
 	
 	// Store the rigidbody component of the game object.
 	void Start ( ){
@@ -36,6 +37,11 @@ public class User_Movement : MonoBehaviour {
 			
 			// Face in the calculated direction.
 			User_Sprite.transform.rotation = Quaternion.AngleAxis (angle, Vector3.forward);
+		}
+		
+		// A press shows for one frame only, so it is kept here for the next physics step to use once.
+		if ( Input.GetKeyDown (KeyCode.R) ){
+			Use_Pressed = true;
 		}
 	}
 	
@@ -117,7 +123,8 @@ public class User_Movement : MonoBehaviour {
 		Door_Behavior door;
 		Switch_Behavior toggle;
 		
-		if ( Input.GetKeyDown (KeyCode.R) ){
+		if ( Use_Pressed ){
+			Use_Pressed = false;
 			// Raycast forward from the characters current position to the specified distance, looking only for doors and switches.
 			Raycast = Physics2D.Raycast(User_Sprite.transform.position, -User_Sprite.transform.up, 4.0f, (1 << 17) | (1 << 18) | (1 << 19));
 			// Check to see if the ray has hit anything.

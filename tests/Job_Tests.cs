@@ -94,6 +94,10 @@ public class Job_Tests : Game_Test
 		Vector2 Start = new Vector2(-10, 10);
 		Assert.NotEqual(Start, (Vector2)find("Enemy 1").transform.position);
 		Assert.InRange(Vector2.Distance(Start, find("Enemy 1").transform.position), 0, 4.5f);
+		find("Enemy 1").transform.position = new Vector3(-4, 10, 0);
+		part<Rigidbody2D>("Enemy 1").velocity = Vector2.zero;
+		play("wait 5");
+		Assert.InRange(Vector2.Distance(Start, find("Enemy 1").transform.position), 0, 4.5f);
 	}
 
 	[Fact]
@@ -121,6 +125,13 @@ public class Job_Tests : Game_Test
 		Assert.True(part<Door_Behavior>("Door").Open);
 		Assert.Equal(18, find("Door").layer);
 		Assert.Equal("Door Open", part<SpriteRenderer>("Door").sprite.name);
+		play("hold R 1");
+		Assert.False(part<Door_Behavior>("Door").Open);
+		// A frame twice the physics step, then half of it
+		Time.deltaTime = 0.04f;
+		play("hold R 1");
+		Assert.True(part<Door_Behavior>("Door").Open);
+		Time.deltaTime = 0.01f;
 		play("hold R 1");
 		Assert.False(part<Door_Behavior>("Door").Open);
 	}
@@ -207,7 +218,9 @@ public class Job_Tests : Game_Test
 		Assert.Equal(8, find("Player").layer);
 		Assert.Equal(part<Phase_Ability>("Player").Tint, part<SpriteRenderer>("Player").color);
 		Assert.Equal(80, part<User_Data>("Player").Current_Energy);
-		play("wait 5.5");
+		play("hold V 1", "wait 4");
+		Assert.Equal(8, find("Player").layer);
+		play("wait 1.5");
 		Assert.Equal(9, find("Player").layer);
 		Assert.Equal(Color.white, part<SpriteRenderer>("Player").color);
 		Assert.InRange(find("Phase Bar").transform.position.x, 90, 100);

@@ -23,11 +23,13 @@ namespace UnityEngine
 			Input.Held.Clear();
 			Input.Before.Clear();
 			Time.time = 0;
+			Time.fixedTime = 0;
+			Time.deltaTime = Time.fixedDeltaTime;
 			Time.timeScale = 1;
 			Application.loadedLevel = 0;
 		}
 
-		/// One frame: Start, then FixedUpdate and physics while time runs, Update, the due invokes, LateUpdate, then the due destroys.
+		/// One frame: Start, then FixedUpdate and physics for each physics step that the frame's time holds, Update, the due invokes, LateUpdate, then the due destroys.
 		public static void Frame ()
 		{
 			foreach (MonoBehaviour b in live().Where(b => !b.Started))
@@ -35,9 +37,10 @@ namespace UnityEngine
 				b.Started = true;
 				send(b, "Start");
 			}
-			Time.time += Time.fixedDeltaTime * Time.timeScale;
-			if (Time.timeScale > 0)
+			Time.time += Time.deltaTime * Time.timeScale;
+			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time + 0.0001f)
 			{
+				Time.fixedTime += Time.fixedDeltaTime;
 				foreach (MonoBehaviour b in live()) tick(b, "FixedUpdate");
 				Physics2D.step();
 			}
@@ -137,6 +140,9 @@ namespace UnityEngine
 		public static float time;
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
+		/// The host's frame length, which may differ from the physics step.
+		public static float deltaTime = 0.02f;
+		public static float fixedTime;
 	}
 
 	/// Fed by the host: the keys held this frame, the left mouse button as KeyCode.Mouse0, and the mouse position.
