@@ -46,18 +46,18 @@ public class Manipulate_Ability : MonoBehaviour
 				gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
 
 				//Configure Movement/Fire of target
-				Manipulate_Fire Test_Fire = Focus.AddComponent<Manipulate_Fire>();
+				Manipulate_Fire Focus_Fire = Focus.AddComponent<Manipulate_Fire>();
 
-				Test_Fire.Fire_Clip = Player_Fire.Fire_Clip;
-				Test_Fire.Hit_Clip = Player_Fire.Hit_Clip;
-				Test_Fire.User_Sprite = Focus;
-				Test_Fire.Projectile = Player_Fire.Projectile;
+				Focus_Fire.Fire_Clip = Player_Fire.Fire_Clip;
+				Focus_Fire.Hit_Clip = Player_Fire.Hit_Clip;
+				Focus_Fire.User_Sprite = Focus;
+				Focus_Fire.Projectile = Player_Fire.Projectile;
 
-				User_Movement Test_Move = Focus.AddComponent<User_Movement>();
+				User_Movement Focus_Move = Focus.AddComponent<User_Movement>();
 
-				Test_Move.User_Sprite = Focus;
+				Focus_Move.User_Sprite = Focus;
 				// Offset_Angle 90 is handed to the added User_Movement for the target's sprite.
-				Test_Move.Offset_Angle = 90;
+				Focus_Move.Offset_Angle = 90;
 				Focus.GetComponent<Rigidbody2D>().isKinematic = false;
 				Focus.GetComponent<NPC_Movement>().enabled = false;
 

@@ -35,9 +35,9 @@ public class NPC_Behavior : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter2D(Collision2D hit)
 	{
-		GameObject collModule = hit.gameObject;
+		GameObject Hit_Object = hit.gameObject;
 
-		if(collModule.layer==10)
+		if(Hit_Object.layer==10)
 		{
 			gameObject.GetComponent<AudioSource>().PlayOneShot(Hit_Sound,Data.Effect_Volume);
 		}

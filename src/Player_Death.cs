@@ -28,9 +28,9 @@ public class Player_Death : MonoBehaviour
 		//When your health reaches zero, the player will fade out and despawn
 		if(Player_Data.Current_Health <= 0 && !IsInvoking("deathFade"))
 		{
-			PolygonCollider2D Evade_Coll = gameObject.GetComponent<PolygonCollider2D>();
+			PolygonCollider2D Player_Collider = gameObject.GetComponent<PolygonCollider2D>();
 			// Collider is switched off at once so a dying player takes no more hits or pickups.
-			Evade_Coll.enabled = false;
+			Player_Collider.enabled = false;
 
 			InvokeRepeating("deathFade",0,Step_Time);
 		}

@@ -23,22 +23,22 @@ public class Projectile_Behavior : MonoBehaviour
 
 	void OnCollisionEnter2D(Collision2D hit)
 	{
-		GameObject collModule = hit.gameObject;
+		GameObject Hit_Object = hit.gameObject;
 		
 		//If an enemy gets hit by the user's shot, it takes damage and the projectile is destroyed
 		//If a wall is hit while bounces remain, the projectile bounces
 		//Otherwise, the projectile hides, plays its hit sound, and self-destructs
 
-		if(collModule.layer == 11 && User_Fired)
+		if(Hit_Object.layer == 11 && User_Fired)
 		{
-			NPC_Behavior Enemy = collModule.GetComponent<NPC_Behavior>();
+			NPC_Behavior Enemy = Hit_Object.GetComponent<NPC_Behavior>();
 			Enemy.Hit_Points -= Damage;
 
-			new Floating_Text("-"+Damage,Color.red, collModule);
+			new Floating_Text("-"+Damage,Color.red, Hit_Object);
 
 			Destroy (gameObject);
 		}
-		else if(((collModule.layer == 15 ||collModule.layer == 16) && Bounces>0))
+		else if(((Hit_Object.layer == 15 ||Hit_Object.layer == 16) && Bounces>0))
 		{
 			Bounces--;
 		}
@@ -56,13 +56,13 @@ public class Projectile_Behavior : MonoBehaviour
 		}
 
 		//Cause damage to players if the projectile wasn't fired by the user
-		if(collModule.layer == 9 && !User_Fired)
+		if(Hit_Object.layer == 9 && !User_Fired)
 		{
-			User_Data Player = collModule.gameObject.GetComponent<User_Data>();
+			User_Data Player = Hit_Object.gameObject.GetComponent<User_Data>();
 			
 			Player.damagePlayer(Damage);
 
-			new Floating_Text("-"+Damage,Color.red, collModule);
+			new Floating_Text("-"+Damage,Color.red, Hit_Object);
 
 			// Not at once: the hit sound started above plays to its end first.
 			Destroy (gameObject,Hit_Sound.length);

@@ -53,11 +53,11 @@ public class Trash_Drop : MonoBehaviour
 
 	void OnCollisionEnter2D(Collision2D hit)
 	{
-		GameObject collModule = hit.gameObject;
+		GameObject Hit_Object = hit.gameObject;
 		
 		//If a projectile hits this thing, it drops its scrap and breaks
 
-		if(collModule.layer == 10)
+		if(Hit_Object.layer == 10)
 		{
 			// A zero amount spawns no scrap, but the object still breaks.
 			if(Drop_Amount>0)
