@@ -85,11 +85,7 @@ public class Talent_Cover : MonoBehaviour
 			Player_Data.gameObject.GetComponent<Blend_Ability>().enabled = true;
 		}
 	}
-	/// <summary>
-	/// The parameter name matches the component type: the GameObject argument is its UI item, the
-	/// generic call finds the component.
-	/// </summary>
-	public void activateAssassin(GameObject Cloak_Ability)
+	public void activateAssassin(GameObject Ability_Icon)
 	{
 		if(Assassin_Available)
 		{
@@ -97,17 +93,17 @@ public class Talent_Cover : MonoBehaviour
 			Player_Data.gameObject.GetComponent<Cloak_Ability>().enabled = true;
 			Player_Data.gameObject.GetComponent<Assassinate_Ability>().enabled = true;
 
-			Cloak_Ability.SetActive(true);
+			Ability_Icon.SetActive(true);
 		}
 	}
-	public void activateGhost(GameObject Phase_Ability)
+	public void activateGhost(GameObject Ability_Icon)
 	{
 		if(Ghost_Available)
 		{
-			// Turns on the Phase_Ability read by Phase_Icon; the passed object is its UI item.
+			// Turns on the Phase_Ability read by Phase_Icon.
 			Player_Data.gameObject.GetComponent<Phase_Ability>().enabled = true;
 
-			Phase_Ability.SetActive(true);
+			Ability_Icon.SetActive(true);
 		}
 	}
 
