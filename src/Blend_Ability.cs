@@ -31,7 +31,7 @@ public class Blend_Ability : MonoBehaviour
 		}
 		else if(Blended)
 		{
-			User_Renderer.color = new Color(1,1,1,1);
+			User_Renderer.color = Color.white;
 			Blended = false;
 		}
 	}

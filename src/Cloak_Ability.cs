@@ -44,7 +44,7 @@ public class Cloak_Ability : MonoBehaviour
 		//When the cloak runs out, show the player again and start the recharge.
 		if(Player_Data.isCloaked && Cloak_Left <=0)
 		{
-			User_Renderer.color = new Color(1,1,1,1);
+			User_Renderer.color = Color.white;
 
 			Refill_Time = Recharge_Time;
 			InvokeRepeating("decreaseRecharge",1,1);

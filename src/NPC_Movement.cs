@@ -46,7 +46,7 @@ public class NPC_Movement : MonoBehaviour
 			Vector2 MoveUp = new Vector2(0,Move);
 			Vector2 MoveDown = new Vector2(0,-Move);
 
-			Vector2 Stop = new Vector2(0,0);
+			Vector2 Stop = Vector2.zero;
 
 			//Check for going beyond the allowed wandering distance, and if so, prioritize returning
 			if((Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x+.1f,NPC_Sprite.transform.position.y+.1f)))>DistanceAllowedFromStartPosition || (Vector2.Distance(StartPosition,new Vector2(NPC_Sprite.transform.position.x-.1f,NPC_Sprite.transform.position.y-.1f)))>DistanceAllowedFromStartPosition)

@@ -56,7 +56,7 @@ public class Phase_Ability : MonoBehaviour
 		//When the Phased timer expires, change User_Sprite back to normal and start refilling the phase timer.
 		if(Phase_Left <=0)
 		{
-			User_Renderer.color = new Color(1,1,1,1);
+			User_Renderer.color = Color.white;
 			User_Sprite.layer = 9;
 
 			Refill_Time = Recharge_Time;

@@ -58,7 +58,7 @@ public class Projectile_Behavior : MonoBehaviour
 		//Cause damage to players if the projectile wasn't fired by the user
 		if(Hit_Object.layer == 9 && !User_Fired)
 		{
-			User_Data Player = Hit_Object.gameObject.GetComponent<User_Data>();
+			User_Data Player = Hit_Object.GetComponent<User_Data>();
 			
 			Player.damagePlayer(Damage);
 

@@ -41,7 +41,7 @@ public class Scene_Data : MonoBehaviour
 		for(int i = 0;i<Background_Music.Length;i++)
 		{
 			// Every slot of Background_Music must be filled, or this line fails.
-			Track_Info[i]=Background_Music[i].name.ToString();
+			Track_Info[i]=Background_Music[i].name;
 		}
 
 		Source = gameObject.GetComponent<AudioSource>();
